@@ -74,7 +74,7 @@ public class geriSayim : MonoBehaviour
 	{
 		if (UnityEngine.Input.GetKey(KeyCode.Escape))
 		{
-			if (!tusBasildi)
+			if (!tusBasildi && !finalObje.active)
 			{
 				tusBasildi = true;
 				// Comparing against the component's enabled flag: while this script runs, visible

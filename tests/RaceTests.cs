@@ -47,8 +47,7 @@ public class RaceTests
 	{
 		string o = Run("click geriSayimButton\nwait 190\nkey escape\nwait 5");
 		Assert.Contains("183.72 timeScale=0.1\n", o);
-		Assert.Contains("186.72 timeScale=1 OyunButtonlar=off ustBar=off arabaSesler=off finalObje=on", o);
-		Assert.Contains("190.02 i=3 timeScale=0.1 OyunButtonlar=on", o);
+		Assert.EndsWith("186.72 timeScale=1 OyunButtonlar=off ustBar=off arabaSesler=off finalObje=on\n", o);
 		Assert.Equal(1, Count(o, "OyunButtonlar=off"));
 	}
 
