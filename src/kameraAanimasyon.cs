@@ -35,13 +35,13 @@ public class kameraAanimasyon : MonoBehaviour
 	/// <summary>
 	/// Sparks keep spawning at each contact for every physics step the contact lasts.
 	/// </summary>
-	public virtual void OnCollisionStay(Collision collision2)
+	public virtual void OnCollisionStay(Collision collision)
 	{
-		if (collision2.collider.tag != "zemin" && collision2.transform != transform && collision2.contacts.Length != 0)
+		if (collision.collider.tag != "zemin" && collision.transform != transform && collision.contacts.Length != 0)
 		{
-			for (int i = 0; i < collision2.contacts.Length; i++)
+			for (int i = 0; i < collision.contacts.Length; i++)
 			{
-				Instantiate(Alev, collision2.contacts[i].point, Quaternion.identity);
+				Instantiate(Alev, collision.contacts[i].point, Quaternion.identity);
 			}
 		}
 	}
@@ -53,20 +53,18 @@ public class kameraAanimasyon : MonoBehaviour
 		if (animasyonOynat == 1)
 		{
 			saniye -= Time.deltaTime;
-			kamera.GetComponent<Camera>().fieldOfView = kamera.GetComponent<Camera>().fieldOfView + Time.deltaTime * 20f;
-			float y = kamera.transform.position.y + Time.deltaTime;
+			kamera.GetComponent<Camera>().fieldOfView += Time.deltaTime * 20f;
 			Vector3 position = kamera.transform.position;
-			position.y = y;
+			position.y += Time.deltaTime;
 			kamera.transform.position = position;
 		}
 		if (animasyonOynat == 2)
 		{
 			saniye -= Time.deltaTime;
-			kamera.GetComponent<Camera>().fieldOfView = kamera.GetComponent<Camera>().fieldOfView - Time.deltaTime * 10f;
-			float y3 = kamera.transform.position.y - Time.deltaTime / 5f;
-			Vector3 position2 = kamera.transform.position;
-			position2.y = y3;
-			kamera.transform.position = position2;
+			kamera.GetComponent<Camera>().fieldOfView -= Time.deltaTime * 10f;
+			Vector3 position = kamera.transform.position;
+			position.y -= Time.deltaTime / 5f;
+			kamera.transform.position = position;
 		}
 		if (saniye < 0f && animasyonOynat == 1)
 		{
