@@ -34,7 +34,7 @@ public class Host
 	{
 		this.output = output;
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-		Screen.sleepTimeout = -2;
+		Screen.sleepTimeout = SleepTimeout.SystemSetting;
 		Build();
 	}
 

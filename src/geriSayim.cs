@@ -72,7 +72,7 @@ public class geriSayim : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (UnityEngine.Input.GetKey(KeyCode.Escape))
+		if (Input.GetKey(KeyCode.Escape))
 		{
 			if (!tusBasildi && !finalObje.active)
 			{
@@ -153,8 +153,7 @@ public class geriSayim : MonoBehaviour
 		Time.timeScale = 1f;
 		yield return new WaitForSeconds(1f);
 		i.text = string.Empty;
-		// -1 is Unity's SleepTimeout.NeverSleep, keeping the screen on during the race.
-		UnityEngine.Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
 	public virtual void Pause()

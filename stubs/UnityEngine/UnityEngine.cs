@@ -224,8 +224,14 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		// -2 is Unity's SleepTimeout.SystemSetting.
-		public static int sleepTimeout = -2;
+		public static int sleepTimeout = SleepTimeout.SystemSetting;
+	}
+
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+
+		public const int SystemSetting = -2;
 	}
 
 	public static class Application
