@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 [Serializable]
 public class geriSayim : MonoBehaviour
@@ -222,9 +221,5 @@ public class geriSayim : MonoBehaviour
 		ustBar.SetActive(false);
 		loading.SetActive(true);
 		Application.LoadLevel(Application.loadedLevel);
-	}
-
-	public virtual void Main()
-	{
 	}
 }

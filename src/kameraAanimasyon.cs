@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 [Serializable]
 public class kameraAanimasyon : MonoBehaviour
@@ -79,9 +78,5 @@ public class kameraAanimasyon : MonoBehaviour
 			kamera.GetComponent<Camera>().fieldOfView = 67f;
 			saniye = 0.2f;
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }
