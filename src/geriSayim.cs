@@ -78,7 +78,7 @@ public class geriSayim : MonoBehaviour
 				tusBasildi = true;
 				// Comparing against the component's enabled flag: while this script runs, visible
 				// game buttons mean pause, hidden ones mean resume.
-				if (OyunButtonlar.gameObject.active == enabled)
+				if (OyunButtonlar.active == enabled)
 				{
 					Pause();
 				}
@@ -110,11 +110,11 @@ public class geriSayim : MonoBehaviour
 			// The warning shows while 9 < sure < 12, roughly when the display reads 11 down to 10.
 			if (sure < 12 && sure > 9)
 			{
-				Son10Saniye.gameObject.SetActive(true);
+				Son10Saniye.SetActive(true);
 			}
 			else
 			{
-				Son10Saniye.gameObject.SetActive(false);
+				Son10Saniye.SetActive(false);
 			}
 		}
 		if (sure <= 5 && reklamAc)
@@ -134,8 +134,8 @@ public class geriSayim : MonoBehaviour
 		// Each 0.1 s wait below runs at timeScale 0.1, so every count step takes about one real
 		// second.
 		Time.timeScale = 0.1f;
-		animasyonCamera.gameObject.SetActive(false);
-		arabaCamera.gameObject.SetActive(true);
+		animasyonCamera.SetActive(false);
+		arabaCamera.SetActive(true);
 		i.text = string.Empty;
 		yield return new WaitForSeconds(0.1f);
 		i.text = "3";

@@ -45,8 +45,6 @@ namespace UnityEngine
 			scene.Add(this);
 		}
 
-		public GameObject gameObject => this;
-
 		public Transform transform => GetComponent<Transform>();
 
 		public T AddComponent<T>() where T : Component, new()
